@@ -170,6 +170,8 @@ namespace PIE
 
                     if (HKEY == REG_HKEY_LOCAL_MACHINE_64)
                         baseRegistryKey = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, RegistryView.Registry64);
+                    else if (HKEY == REG_HKEY_LOCAL_MACHINE_32)
+                        baseRegistryKey = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, RegistryView.Registry32);
                     else
                         baseRegistryKey = Registry.CurrentUser;
 
