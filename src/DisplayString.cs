@@ -42,8 +42,9 @@ namespace PIE
         public void CopyToClipboard(object str)
         {
             string s = (string)str;
-            // SetText throws on an empty string, and here that would happen on the worker thread.
-            Clipboard.SetText(s);
+            // SetText throws on an empty string, so an empty key copies nothing.
+            if (s != "")
+                Clipboard.SetText(s);
         }
 
 
