@@ -68,6 +68,7 @@ namespace PIE
                         if (Ob != null)
                             strResult = Ob.ToString();
 
+                        subKey.Close();
                         baseRegistryKey.Close();
 
                     }
@@ -114,6 +115,7 @@ namespace PIE
             }
             else
             {
+                subKey.Close();
                 return true;
             }
         }
@@ -130,6 +132,7 @@ namespace PIE
                 RegistryKey subKey = baseRegistryKey.OpenSubKey(strKey, true);
 
                 subKey.DeleteValue(strName, false);
+                subKey.Close();
 
                 baseRegistryKey.Close();
             }
@@ -177,6 +180,7 @@ namespace PIE
 
                     SK = baseRegistryKey.CreateSubKey(strKey);
                     SK.SetValue(strName, strValue);
+                    SK.Close();
                     baseRegistryKey.Close();
 
                     // Confirm the write did in fact write()
@@ -215,6 +219,7 @@ namespace PIE
                 RegistryKey SubKey = baseRegistryKey.OpenSubKey(strKey, true);
 
                 SubKey.DeleteSubKeyTree(strSubKey);
+                SubKey.Close();
 
                 baseRegistryKey.Close();
             }
@@ -242,6 +247,7 @@ namespace PIE
                 SubKey = BaseKey.OpenSubKey(strKey);
                 if (SubKey.SubKeyCount > 0)
                     result = SubKey.GetSubKeyNames();
+                SubKey.Close();
 
                 BaseKey.Close();
             }
@@ -268,6 +274,7 @@ namespace PIE
                 SubKey = BaseKey.OpenSubKey(strKey);
                 if (SubKey.ValueCount > 0)
                     result = SubKey.GetValueNames();
+                SubKey.Close();
 
                 BaseKey.Close();
             }

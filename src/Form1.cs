@@ -62,10 +62,11 @@ namespace PIE
                 displayString.m_strConfirmKey = this.DisplayString;
                 displayString.Owner = this;
                 displayString.ShowDialog();
+                displayString.Dispose();
             }
             catch (Exception e)
             {
-                string asdf = e.Message;
+                MessageBox.Show(e.Message);
             }
         }
 
