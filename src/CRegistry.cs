@@ -43,7 +43,7 @@ namespace PIE
                     countdown >= 0 && strResult == "";
                     countdown--)
                 {
-                    // Skipp a waiting period for the initial try.
+                    // Skip a waiting period for the initial try.
                     if (countdown < 10)
                         System.Threading.Thread.Sleep(50);
 
@@ -61,12 +61,12 @@ namespace PIE
 
                     if (subKey != null)
                     {
-                        object Ob = subKey.GetValue (strName);
+                        object value = subKey.GetValue (strName);
 
                         // A value that exists but converts to empty text is treated like a missing
                         // one: it is retried and then replaced by the default.
-                        if (Ob != null)
-                            strResult = Ob.ToString();
+                        if (value != null)
+                            strResult = value.ToString();
 
                         subKey.Close();
                         baseRegistryKey.Close();
@@ -148,7 +148,7 @@ namespace PIE
         /// Writes the value, then reads it back once without retries. Repeats up to 11 times, 50 ms
         /// apart, until the read-back text matches. Returns false if no attempt matched.
         /// </summary>
-        public static bool WriteRegistry(string strKey, string strName, object strValue, int HKEY)
+        public static bool WriteRegistry(string strKey, string strName, object oValue, int HKEY)
         {
             bool result = true;
 
@@ -156,18 +156,18 @@ namespace PIE
             int countdown;
 
             RegistryKey baseRegistryKey;
-            RegistryKey SK;
+            RegistryKey subKey;
 
 
             // SetValue rejects null, so null is stored as an empty string.
-            if (strValue == null)
-                strValue = "";
+            if (oValue == null)
+                oValue = "";
 
             try
             {
                 for (countdown = tryCount; countdown >= 0; countdown--)
                 {
-                    // Skipp a waiting period for the initial try.
+                    // Skip a waiting period for the initial try.
                     if (countdown < tryCount)
                         System.Threading.Thread.Sleep(50);
 
@@ -178,16 +178,16 @@ namespace PIE
                     else
                         baseRegistryKey = Registry.CurrentUser;
 
-                    SK = baseRegistryKey.CreateSubKey(strKey);
-                    SK.SetValue(strName, strValue);
-                    SK.Close();
+                    subKey = baseRegistryKey.CreateSubKey(strKey);
+                    subKey.SetValue(strName, oValue);
+                    subKey.Close();
                     baseRegistryKey.Close();
 
                     // Confirm the write did in fact write()
                     string sValue = ReadRegistry(strKey, strName, "", HKEY, false);
 
                     // If write did not read back the same --
-                    if (String.Compare(sValue, Convert.ToString(strValue)) != 0)
+                    if (String.Compare(sValue, Convert.ToString(oValue)) != 0)
                         result = false;
                     else
                     {

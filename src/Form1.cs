@@ -41,13 +41,13 @@ namespace PIE
         private delegate void ConvertMethodInt(int a);
 
         //String Text to Display
-        private String DisplayString = "";
+        private String displayText = "";
         /// <summary>
         /// The text reaches the dialog only when ShowDisplayForm runs.
         /// </summary>
         public void SetString(string str)
         {
-            this.DisplayString = str;
+            this.displayText = str;
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace PIE
             try
             {
                 DisplayString displayString = new DisplayString();
-                displayString.m_strConfirmKey = this.DisplayString;
+                displayString.m_strConfirmKey = this.displayText;
                 displayString.Owner = this;
                 displayString.ShowDialog();
                 displayString.Dispose();
