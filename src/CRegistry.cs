@@ -1,8 +1,5 @@
 using System;
-using System.Windows.Forms;
-using System.IO;
 using Microsoft.Win32;
-using System.Management;
 
 namespace PIE
 {
